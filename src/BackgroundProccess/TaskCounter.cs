@@ -1,4 +1,3 @@
-using ValdeDor.States;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,7 +1,5 @@
 using ValdeDor.Models;
-using ValdeDor.Resources;
 using ValdeDor.ViewModels;
-using ValdeDor.ViewModels.Models;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,8 +1,5 @@
 using ValdeDor.Annotations;
-using ValdeDor.Components;
-using ValdeDor.Extensions;
 
-using ValdeDor.Interfaces;
 using ValdeDor.Models;
 using ValdeDor.Services;
 
@@ -10,9 +7,6 @@ using ValdeDor.Services;
 using Xamarin.Forms;
 
 using Acr.UserDialogs;
-using ValdeDor.ActionSheet.Interfaces;
-using ValdeDor.ActionSheet.Models;
-using ValdeDor.Utils;
 
 namespace ValdeDor.ViewModels
 {

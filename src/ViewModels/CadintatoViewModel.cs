@@ -223,7 +223,8 @@ namespace ValdeDor.ViewModels
             IsBusy = true;
             IApuracaoService service = new ApuracaoService();
             FiltrarText = string.Empty;
-            var resultApuracao = await service.ObterApuracaoAsync(_page, _parent, _idCidade, _tipoCargo, _ordem);
+            var resultApuracao = await service.ObterApuracaoAsync(_page, _parent, _idCidade, _tipoCargo, _ordem,
+                0, _tipoCargo == TipoCagoPage.Prefeito ? 10 : 50);
             UrnasApuradas = resultApuracao.UrnasApuradas;
             // Hash and UrnasApuradas are taken from the same response, so they stay consistent
             // with the candidate list.
@@ -297,7 +298,8 @@ namespace ValdeDor.ViewModels
                 UserDialogs.Instance.ShowLoading($"Ordenando por {dmOrdem}");
 
                 var apuracaoServices = new ApuracaoService();
-                var resultApuracao = await apuracaoServices.ObterApuracaoAsync(_page, _parent, _idCidade, _tipoCargo, dmOrdem);
+                var resultApuracao = await apuracaoServices.ObterApuracaoAsync(_page, _parent, _idCidade, _tipoCargo, dmOrdem,
+                    0, _tipoCargo == TipoCagoPage.Prefeito ? 10 : 50);
                 UrnasApuradas = resultApuracao.UrnasApuradas;
                 Hash = resultApuracao.Hash;
                 CandidatosFromServer = resultApuracao.Candidatos;

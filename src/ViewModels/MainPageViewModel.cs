@@ -61,7 +61,7 @@ namespace ValdeDor.ViewModels
             var idCidade = config?.IdCidade;
             if (idCidade.HasValue)
             {
-                await page.NavigateToPage(new Apuracao(page, idCidade.Value));
+                await page.NavigateToPage(new Views.Apuracao(page, idCidade.Value));
                 return;
             }
 
@@ -116,7 +116,7 @@ namespace ValdeDor.ViewModels
 
                     config.IdCidade = cidade.Id;
                     App.ConfigurationDB.Save(config);
-                    await page.NavigateToPage(new Apuracao(page, cidade.Id));
+                    await page.NavigateToPage(new Views.Apuracao(page, cidade.Id));
                 }
                 catch (Exception)
                 {
