@@ -14,8 +14,8 @@ namespace ValdeDor.Views.ApuracaoView
             // The value is cast to string, so a non-string value throws; a null value throws when
             // upper- or lower-cased.
             return
-                (System.Convert.ToString(parameter) ?? "u").ToUpper() == "U" ? ((string)value).ToUpper() :
-                (System.Convert.ToString(parameter) ?? "u").ToUpper() == "L" ? ((string)value).ToLower() :
+                System.Convert.ToString(parameter ?? "u").ToUpper() == "U" ? ((string)value).ToUpper() :
+                System.Convert.ToString(parameter ?? "u").ToUpper() == "L" ? ((string)value).ToLower() :
                                                                             (string)value;
         }
 
