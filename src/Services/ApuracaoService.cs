@@ -17,12 +17,12 @@ namespace ValdeDor.Services
         private IApuracao _servico;
 
         /// <summary>
-        /// Each instance builds its own client against a fixed base address, so services do not
-        /// share connection state.
+        /// Each instance builds its own client against the base address of the setting VALDEDOR_API,
+        /// or the one written here without it, so services do not share connection state.
         /// </summary>
         public ApuracaoService()
         {
-            ValdeDorClient client = new ValdeDorClient(new Uri("https://electionapi.example"));
+            ValdeDorClient client = new ValdeDorClient(new Uri(Environment.GetEnvironmentVariable("VALDEDOR_API") ?? "https://electionapi.example"));
             _servico = new Apuracao(client);
         }
 
@@ -120,7 +120,7 @@ namespace ValdeDor.Services
                             new ItemParcialGroupViewModel()
                             {
                                 Label = "Comparecimento",
-                                Valor = string.Format("{0:##,0} ({1:0.00} %)", eleitorado.ApuradosAbstencaoTotal.Value, eleitorado.ApuradosAbstencaoPorcento.Value)
+                                Valor = string.Format("{0:##,0} ({1:0.00} %)", eleitorado.ApuradosComparecimentoTotal.Value, eleitorado.ApuradosComparecimentoPorcento.Value)
                             },
                             new ItemParcialGroupViewModel()
                             {

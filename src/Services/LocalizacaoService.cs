@@ -16,7 +16,7 @@ namespace ValdeDor.Services
 
         public LocalizacaoService()
         {
-            ValdeDorClient client = new ValdeDorClient(new Uri("https://electionapi.example"));
+            ValdeDorClient client = new ValdeDorClient(new Uri(Environment.GetEnvironmentVariable("VALDEDOR_API") ?? "https://electionapi.example"));
             _apiLocalizacao = new Localizacao(client);
         }
 
