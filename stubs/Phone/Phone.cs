@@ -34,6 +34,7 @@ namespace ValdeDor.Phone
         Page _shownTab;
         string _screen = "";
         TimeSpan _lastChange;
+        TimeSpan _lastRefresh;
         CancellationTokenSource _counter;
 
         public App App { get; private set; }
@@ -53,12 +54,14 @@ namespace ValdeDor.Phone
                 MessagingCenter.Subscribe<StartLongRunningTaskMessage>(this, "StartLongRunningTaskMessage", async message =>
                 {
                     _counter = new CancellationTokenSource();
+                    _output.WriteLine("[phone] long-running task started");
                     try
                     {
                         await new TaskCounter().RunCounter(_counter.Token);
                     }
                     catch (OperationCanceledException)
                     {
+                        _output.WriteLine("[phone] long-running task cancelled");
                         Device.BeginInvokeOnMainThread(() => MessagingCenter.Send(new CancelledMessage(), "CancelledMessage"));
                     }
                 });
@@ -184,12 +187,15 @@ namespace ValdeDor.Phone
         }
 
         /// <summary>
-        /// Waits until the screen has stayed the same for a while with no request in flight.
+        /// Waits until the screen has stayed the same for a while, with no request in flight or
+        /// just answered, and the main thread free to refresh the screen.
         /// </summary>
         void Settle()
         {
             var limit = _clock.Elapsed + TimeSpan.FromSeconds(20);
-            while (_clock.Elapsed < limit && (HttpWatch.InFlight > 0 || _clock.Elapsed - _lastChange < Quiet))
+            while (_clock.Elapsed < limit &&
+                   (HttpWatch.InFlight > 0 || Stopwatch.GetElapsedTime(HttpWatch.LastAnswer) < Quiet ||
+                    _clock.Elapsed - _lastChange < Quiet || _clock.Elapsed - _lastRefresh > TimeSpan.FromMilliseconds(300)))
                 Thread.Sleep(50);
         }
 
@@ -226,6 +232,32 @@ namespace ValdeDor.Phone
         /// </summary>
         void Refresh()
         {
+            _lastRefresh = _clock.Elapsed;
+            string screen;
+            try
+            {
+                Follow();
+                screen = Render();
+            }
+            catch (Exception)
+            {
+                // The app changed a page or a list while it was read; the next refresh reads it again.
+                return;
+            }
+            if (screen == _screen)
+                return;
+            _screen = screen;
+            _lastChange = _clock.Elapsed;
+            _output.WriteLine(new string('-', 60));
+            _output.Write(screen);
+        }
+
+        /// <summary>
+        /// Sends Appearing and Disappearing as pages and tabs come and go, and lets the pages
+        /// shown reach the platform (alerts, action sheets).
+        /// </summary>
+        void Follow()
+        {
             var page = Current;
             var tab = (page as TabbedPage)?.CurrentPage;
             if (page != _shown)
@@ -244,23 +276,6 @@ namespace ValdeDor.Phone
                 _shownTab = tab;
                 tab?.SendAppearing();
             }
-
-            string screen;
-            try
-            {
-                screen = Render();
-            }
-            catch (Exception)
-            {
-                // A list changed while it was read; the next refresh reads it again.
-                return;
-            }
-            if (screen == _screen)
-                return;
-            _screen = screen;
-            _lastChange = _clock.Elapsed;
-            _output.WriteLine(new string('-', 60));
-            _output.Write(screen);
         }
 
         string Render()

@@ -112,7 +112,7 @@ namespace ValdeDor.Phone
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) =>
             new HttpClient().GetStreamAsync(uri, cancellationToken);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+        public IIsolatedStorageFile GetUserStoreForApplication() => new PhoneStorage();
 
         public void OpenUriAction(Uri uri) => Console.WriteLine("[phone] opens " + uri);
 
@@ -145,6 +145,30 @@ namespace ValdeDor.Phone
         }
     }
 
+    /// <summary>
+    /// The app's own storage (Xamarin.Forms keeps its image cache there), in a folder of the phone's.
+    /// </summary>
+    public class PhoneStorage : IIsolatedStorageFile
+    {
+        static readonly string Root = Path.Combine(Path.GetTempPath(), "valdedor-phone-storage");
+
+        static string Full(string path) => Path.Combine(Root, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTime(Full(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) =>
+            Task.FromResult<Stream>(File.Open(Full(path), mode, access));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) =>
+            Task.FromResult<Stream>(File.Open(Full(path), mode, access, share));
+    }
+
     public class PhoneDeviceInfo : DeviceInfo
     {
         public override Size PixelScreenSize => new Size(1080, 1920);
@@ -173,8 +197,14 @@ namespace ValdeDor.Phone
     {
         static int _inFlight;
         static int _started;
+        static long _lastAnswer;
 
         public static int InFlight => Volatile.Read(ref _inFlight);
+
+        /// <summary>
+        /// When the last answer came, as a Stopwatch timestamp.
+        /// </summary>
+        public static long LastAnswer => Volatile.Read(ref _lastAnswer);
 
         public static void Start()
         {
@@ -193,7 +223,10 @@ namespace ValdeDor.Phone
             if (value.Key.EndsWith(".Start"))
                 Interlocked.Increment(ref _inFlight);
             else if (value.Key.EndsWith(".Stop"))
+            {
+                Volatile.Write(ref _lastAnswer, Stopwatch.GetTimestamp());
                 Interlocked.Decrement(ref _inFlight);
+            }
         }
 
         public void OnCompleted()
