@@ -18,7 +18,14 @@ namespace ValdeDor.Phone
                 Console.WriteLine("> " + line.Trim());
                 if (line.Trim().Equals("quit", StringComparison.OrdinalIgnoreCase))
                     break;
-                phone.Execute(line.Trim());
+                try
+                {
+                    phone.Execute(line.Trim());
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("[phone] " + e.Message);
+                }
             }
             phone.Dispose();
         }
