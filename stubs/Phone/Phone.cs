@@ -151,9 +151,12 @@ namespace ValdeDor.Phone
                     refreshable.SendRefreshing();
                     return null;
                 case "back":
-                    if (_dialogs.Count > 0)
+                    object dialog;
+                    lock (_dialogs)
+                        dialog = _dialogs.FirstOrDefault();
+                    if (dialog != null)
                     {
-                        Answer(_dialogs[0], null);
+                        Answer(dialog, null);
                         return null;
                     }
                     return App.MainPage.SendBackButtonPressed() ? null : "already at the first page";
