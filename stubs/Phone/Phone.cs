@@ -1,7 +1,7 @@
 // Stand-in for the phone: it plays the platform head and Xamarin.Forms' renderers. It starts the
 // app, shows its pages as text, sends them Appearing and Disappearing, answers alerts and action
 // sheets, runs the long-running task on the platform's messages, and carries out the commands
-// tap, type, scan, scroll, refresh, back, online, offline and wait.
+// tap, type, scan, scroll, refresh, back, online, offline, sleep, resume and wait.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -160,6 +160,12 @@ namespace ValdeDor.Phone
                         return null;
                     }
                     return App.MainPage.SendBackButtonPressed() ? null : "already at the first page";
+                case "sleep":
+                    App.SendSleep();
+                    return null;
+                case "resume":
+                    App.SendResume();
+                    return null;
                 default:
                     return "unknown command: " + command;
             }
