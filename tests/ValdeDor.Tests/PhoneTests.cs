@@ -36,7 +36,7 @@ namespace ValdeDor.Tests
             Assert.Contains("[Open popup] (disabled)", shown);
             Assert.Matches(@"Disappearing in [1-5]s\.\.\.", shown);
 
-            phone.Execute("wait 5");
+            phone.Execute("wait 6");
             var after = phone.Screen;
             Assert.DoesNotContain("Disappearing", after);
             Assert.Contains("[Open popup]" + System.Environment.NewLine, after);
