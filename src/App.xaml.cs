@@ -89,11 +89,10 @@ namespace ValdeDor
 					return;
 				}
 
-				// Pending reports are read once here; the loop and the later Count() both use this
-				// sequence, so the toast counts every pending report, sent or not, including ones
-				// skipped after cancellation.
+				// Pending reports are read once here; the toast counts those that the service took.
 				IEnumerable<BoletimUrna> items = App.BoletimUrnaDB.GetItemsPenddingSend();
 				IApuracaoService servico = new ApuracaoService();
+				int enviados = 0;
 
 				foreach (var item in items)
 				{
@@ -107,11 +106,11 @@ namespace ValdeDor
 						if (result.Sucesso)
 						{
 							item.DmStateShipping = result.Status;
-							// A successful result is expected to carry DataEnvio; .Value throws if
-							// it is null, and the catch below then ends the whole run, leaving
-							// later reports pending.
-							item.DtdSend = result.DataEnvio.Value.LocalDateTime;
+							// A successful result is expected to carry DataEnvio; without it the
+							// report keeps no send date.
+							item.DtdSend = result.DataEnvio?.LocalDateTime;
 							BoletimUrnaDB.SaveItem(item);
+							enviados++;
 						}
 						else
 						{
@@ -123,7 +122,7 @@ namespace ValdeDor
 					}
 				}
 
-				int count = items.Count();
+				int count = enviados;
 				if (count > 0)
 				{
 					int total = count;
