@@ -191,9 +191,10 @@ namespace ValdeDor.ViewModels
 
         public async Task FiltrarListViewAsync()
         {
-            // Throws if _filtrarText is null, so FiltrarText has to be set before the first filter
-            // runs; LoadCandidatosAsync sets it to empty for that reason.
-            var item = _filtrarText.ToLowerInvariant();
+            // Before the first load there is nothing to filter; no filter text counts as empty.
+            if (CandidatosFromServer == null)
+                return;
+            var item = _filtrarText?.ToLowerInvariant();
             if (string.IsNullOrWhiteSpace(item))
             {
                 // With no filter, the first page of 8 comes back and paging resumes from there.
@@ -216,22 +217,32 @@ namespace ValdeDor.ViewModels
 
         /// <summary>
         /// Sets the filter to empty before the data arrives, so the filter runs over the old
-        /// CandidatosFromServer. On the very first load that list is still null.
+        /// CandidatosFromServer. On the very first load that list is still null, and the filter leaves
+        /// the list as it is. Any failure is swallowed and the current list is kept.
         /// </summary>
         public async Task LoadCandidatosAsync()
         {
             IsBusy = true;
-            IApuracaoService service = new ApuracaoService();
-            FiltrarText = string.Empty;
-            var resultApuracao = await service.ObterApuracaoAsync(_page, _parent, _idCidade, _tipoCargo, _ordem,
-                0, _tipoCargo == TipoCagoPage.Prefeito ? 10 : 50);
-            UrnasApuradas = resultApuracao.UrnasApuradas;
-            // Hash and UrnasApuradas are taken from the same response, so they stay consistent
-            // with the candidate list.
-            Hash = resultApuracao.Hash;
-            CandidatosFromServer = resultApuracao.Candidatos;
-            Candidatos = new ObservableCollection<CadintatoItemModel>(CandidatosFromServer.Take(8));
-            IsBusy = false;
+            try
+            {
+                IApuracaoService service = new ApuracaoService();
+                FiltrarText = string.Empty;
+                var resultApuracao = await service.ObterApuracaoAsync(_page, _parent, _idCidade, _tipoCargo, _ordem,
+                    0, _tipoCargo == TipoCagoPage.Prefeito ? 10 : 50);
+                UrnasApuradas = resultApuracao.UrnasApuradas;
+                // Hash and UrnasApuradas are taken from the same response, so they stay consistent
+                // with the candidate list.
+                Hash = resultApuracao.Hash;
+                CandidatosFromServer = resultApuracao.Candidatos;
+                Candidatos = new ObservableCollection<CadintatoItemModel>(CandidatosFromServer.Take(8));
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         public ICommand OrdenarPorNome => new CommandHandler(async () =>
@@ -303,7 +314,8 @@ namespace ValdeDor.ViewModels
                 UrnasApuradas = resultApuracao.UrnasApuradas;
                 Hash = resultApuracao.Hash;
                 CandidatosFromServer = resultApuracao.Candidatos;
-                Candidatos = new ObservableCollection<CadintatoItemModel>(CandidatosFromServer.Take(8));
+                // The filter in force, if any, applies to the newly ordered list.
+                await FiltrarListViewAsync();
             }
             catch (System.Exception)
             {

@@ -114,20 +114,29 @@ namespace ValdeDor.ViewModels
         public ICommand LoadParcialCommand => new CommandHandler(async () => await LoadParcialAsync(), true);
         /// <summary>
         /// Itens is cleared and refilled in place so the bound list keeps the same collection
-        /// instance. If the service call throws, IsBusy stays true and the old items remain.
+        /// instance. If the service call throws, the old items remain.
         /// </summary>
         public async Task LoadParcialAsync()
         {
             IsBusy = true;
-            IApuracaoService svc = new ApuracaoService();
-            var response = await svc.ObterParcialAsync(_idCidade);
-            Hash = response.Hash;
-            Itens.Clear();
-            foreach (var item in response.Itens)
+            try
             {
-                Itens.Add(item);
+                IApuracaoService svc = new ApuracaoService();
+                var response = await svc.ObterParcialAsync(_idCidade);
+                Hash = response.Hash;
+                Itens.Clear();
+                foreach (var item in response.Itens)
+                {
+                    Itens.Add(item);
+                }
             }
-            IsBusy = false;
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         public bool IsBusy

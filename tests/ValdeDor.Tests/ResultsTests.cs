@@ -84,6 +84,16 @@ namespace ValdeDor.Tests
             Assert.Contains("  - Comparecimento | " + string.Format("{0:##,0} ({1:0.00} %)", 260000, 77.38), parcial);
             Assert.Contains("  - Abstenção | " + string.Format("{0:##,0} ({1:0.00} %)", 76000, 22.62), parcial);
 
+            // A refresh that fails, for a city the service no longer knows, ends and keeps the list.
+            File.WriteAllText(stage.DataFile, File.ReadAllText(stage.DataFile).Replace("\"Id\": 3509502", "\"Id\": 3509503"));
+            var parcialKept = stage.Do("refresh");
+            Assert.DoesNotContain("(refreshing)", parcialKept);
+            Assert.Contains("  - Comparecimento", parcialKept);
+            var vereadorKept = stage.Do("tap Vereador", "refresh");
+            Assert.DoesNotContain("(refreshing)", vereadorKept);
+            Assert.Contains("  - Beatriz Nogueira", vereadorKept);
+            Assert.DoesNotContain("error on the main thread", stage.Output);
+
             Assert.Contains("== Escolha o estado ==", stage.Do("tap Menu", "tap Selecionar Cidade"));
         }
 
