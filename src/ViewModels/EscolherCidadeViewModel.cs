@@ -90,7 +90,6 @@ namespace ValdeDor.ViewModels
 
                 _filtrarText = value;
                 OnPropertyChanged();
-                // Throws if it runs before LoadData has filled _tensBackup, or when value is null.
                 FiltrarListViewAsync(); ;
             }
         }
@@ -98,9 +97,12 @@ namespace ValdeDor.ViewModels
         public async Task FiltrarListViewAsync()
         {
             // A case-insensitive substring match on either the search name or the display name;
-            // empty text matches every city.
-            var itens = _tensBackup.Where((i) => i.NomeBusca.ToLowerInvariant().Contains(_filtrarText.ToLowerInvariant()) ||
-                                                 i.Nome.ToLowerInvariant().Contains(_filtrarText.ToLowerInvariant()));
+            // empty or no text matches every city. Before the cities have come there is nothing to
+            // filter.
+            if (_tensBackup == null)
+                return;
+            var itens = _tensBackup.Where((i) => i.NomeBusca.ToLowerInvariant().Contains((_filtrarText ?? string.Empty).ToLowerInvariant()) ||
+                                                 i.Nome.ToLowerInvariant().Contains((_filtrarText ?? string.Empty).ToLowerInvariant()));
             Itens = new ObservableCollection<CidadeItemModel>(itens.ToArray());
         }
     }

@@ -1,5 +1,9 @@
+using System;
 using System.IO;
 using System.Text.RegularExpressions;
+using ValdeDor.Models;
+using ValdeDor.ViewModels;
+using Xamarin.Forms;
 using Xunit;
 
 namespace ValdeDor.Tests
@@ -58,6 +62,10 @@ namespace ValdeDor.Tests
 
             Assert.Contains("== Santos, SP ==", stage.Do("tap Santos"));
             Assert.Equal(3548500, App.ConfigurationDB.GetConfig().IdCidade);
+
+            // Filtering before any text is typed, or before the cities have come, is no fault.
+            var escolha = new EscolherCidadeViewModel(stage.Phone.App, new EstadoItemModel { Id = 35 });
+            Assert.Null(Record.Exception(() => escolha.FiltrarListViewAsync().GetAwaiter().GetResult()));
         }
 
         [Fact]
