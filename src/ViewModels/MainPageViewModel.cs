@@ -120,22 +120,15 @@ namespace ValdeDor.ViewModels
                 }
                 catch (Exception)
                 {
-                    // Navigation is chained after the alert closes, and the continuation task is
-                    // not awaited, so this method can finish before the state page opens.
-                    await parent.DisplayAlert("Localização", "Não foi possível identificar a localização atual.", "Fechar")?
-                        .ContinueWith(async (e) =>
-                        {
-                            await page.NavigateToPage(new EscolherEstado(page, parent));
-                        });
+                    // The state page opens on the UI thread once the alert is closed.
+                    await parent.DisplayAlert("Localização", "Não foi possível identificar a localização atual.", "Fechar");
+                    await page.NavigateToPage(new EscolherEstado(page, parent));
                 }
             }
             else
             {
-                await parent.DisplayAlert("Geolocalização", "Não foi possível resolver a geolocalização", "Fechar")
-                    ?.ContinueWith(async (e) =>
-                    {
-                        await page.NavigateToPage(new EscolherEstado(page, parent));
-                    });
+                await parent.DisplayAlert("Geolocalização", "Não foi possível resolver a geolocalização", "Fechar");
+                await page.NavigateToPage(new EscolherEstado(page, parent));
             }
         }
 

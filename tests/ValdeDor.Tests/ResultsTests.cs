@@ -16,6 +16,21 @@ namespace ValdeDor.Tests
     {
         static int Rows(string screen) => Regex.Matches(screen, "^  - ", RegexOptions.Multiline).Count;
 
+        /// <summary>
+        /// Tells afterwards whether a page was pushed from another thread than the main one, which
+        /// a phone's renderer refuses.
+        /// </summary>
+        static Func<bool> WatchPushesOffTheMainThread(Stage stage)
+        {
+            var offMain = false;
+            stage.Phone.Invoke(() =>
+            {
+                ((NavigationPage)stage.Phone.App.MainPage).Pushed += (sender, e) => offMain |= Device.IsInvokeRequired;
+                return 0;
+            });
+            return () => offMain;
+        }
+
         [Fact]
         public void ResultsFromTheMenuFindTheCityByPosition()
         {
@@ -45,8 +60,19 @@ namespace ValdeDor.Tests
             }
             using (var stage = new Stage(gps: "0,0"))
             {
+                var pushedOffTheMainThread = WatchPushesOffTheMainThread(stage);
                 Assert.Contains("!! Geolocalização:", stage.Do("tap APURAÇÃO"));
+                Assert.Contains("  - São Paulo", stage.Do("tap Fechar"));
+                Assert.False(pushedOffTheMainThread());
+            }
+            using (var stage = new Stage())
+            {
+                // The position resolves, but the service that finds its city does not answer.
+                Environment.SetEnvironmentVariable("VALDEDOR_API", stage.Url + "/fora");
+                var pushedOffTheMainThread = WatchPushesOffTheMainThread(stage);
+                Assert.Contains("!! Localização:", stage.Do("tap APURAÇÃO"));
                 Assert.Contains("== Escolha o estado ==", stage.Do("tap Fechar"));
+                Assert.False(pushedOffTheMainThread());
             }
         }
 
