@@ -148,43 +148,53 @@ namespace ValdeDor.ViewModels
             // inside LoadData.
             LoadData(page, parent, idCidade);
 
-            // Polling loop with no exit: it runs for the life of the process, even after the page
-            // closes.
+            // Polling loop for as long as the page stands in the navigation: it ends once the page
+            // has been closed or taken out of the stack.
             Task.Factory.StartNew(async () =>
             {
                 // One cycle takes about 19 seconds: 10 plus three 3-second pauses between the
-                // mayor, councillor and partial checks.
+                // mayor, councillor and partial checks. A check that fails is passed over until
+                // the next cycle.
                 while (true)
                 {
                     await Task.Delay(TimeSpan.FromSeconds(10));
 
-                    /* Prefeito */
-                    if (await _apuracaoService.VerificarAtualizacaoPorCargoAsync(IdCidade, Prefeito.Hash,
-                        TipoCagoPage.Prefeito))
+                    if (_parent.Parent == null)
+                        return;
+
+                    try
                     {
-                        UserDialogs.Instance.Toast("Existem novos dados de Prefeito!", TimeSpan.FromSeconds(1));
+                        /* Prefeito */
+                        if (await _apuracaoService.VerificarAtualizacaoPorCargoAsync(IdCidade, Prefeito.Hash,
+                            TipoCagoPage.Prefeito))
+                        {
+                            UserDialogs.Instance.Toast("Existem novos dados de Prefeito!", TimeSpan.FromSeconds(1));
+                        }
+
+                        await Task.Delay(TimeSpan.FromSeconds(3));
+
+                        /* Vereador */
+                        if (await _apuracaoService.VerificarAtualizacaoPorCargoAsync(IdCidade, Vereador.Hash, TipoCagoPage.Vereador))
+                        {
+                            UserDialogs.Instance.Toast("Existem novos dados de Vereador!", TimeSpan.FromSeconds(1));
+                        }
+
+                        await Task.Delay(TimeSpan.FromSeconds(3));
+
+                        /* Parcial */
+                        var parcialAtualizada = await _apuracaoService.VerificarAtualizacaoParcialAsync(IdCidade, Parcial.Hash);
+
+                        await Task.Delay(TimeSpan.FromSeconds(3));
+
+                        // The partial check result is held through the 3-second pause before the
+                        // toast is shown.
+                        if (parcialAtualizada)
+                        {
+                            UserDialogs.Instance.Toast("Existem novos dados de Apuração!", TimeSpan.FromSeconds(1));
+                        }
                     }
-
-                    await Task.Delay(TimeSpan.FromSeconds(3));
-
-                    /* Vereador */
-                    if (await _apuracaoService.VerificarAtualizacaoPorCargoAsync(IdCidade, Vereador.Hash, TipoCagoPage.Vereador))
+                    catch (Exception)
                     {
-                        UserDialogs.Instance.Toast("Existem novos dados de Vereador!", TimeSpan.FromSeconds(1));
-                    }
-
-                    await Task.Delay(TimeSpan.FromSeconds(3));
-
-                    /* Parcial */
-                    var parcialAtualizada = await _apuracaoService.VerificarAtualizacaoParcialAsync(IdCidade, Parcial.Hash);
-
-                    await Task.Delay(TimeSpan.FromSeconds(3));
-
-                    // The partial check result is held through the 3-second pause before the toast
-                    // is shown.
-                    if (parcialAtualizada)
-                    {
-                        UserDialogs.Instance.Toast("Existem novos dados de Apuração!", TimeSpan.FromSeconds(1));
                     }
                 }
             });

@@ -142,6 +142,10 @@ namespace ValdeDor.Tests
 
             Assert.Contains("[toast] Existem novos dados de Prefeito!", stage.Output);
             Assert.DoesNotContain("[toast] Existem novos dados de Vereador!", stage.Output);
+
+            // The page closed, its checks end.
+            stage.Do("back", "wait 20");
+            Assert.Single(Regex.Matches(stage.Output, "Existem novos dados de Prefeito!"));
         }
 
         [Fact]
