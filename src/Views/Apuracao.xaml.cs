@@ -214,6 +214,19 @@ namespace ValdeDor.Views
                 return;
             }
 
+            // The camera may still be over a code already taken when scanning restarts; it is
+            // passed over until the next part comes.
+            if (_qrCodesCapturados.Any(q => q.QRCodeData == result.Text))
+            {
+                await Task.Delay(1000);
+
+                zxing.IsScanning = true;
+
+                _totalScanTime.Start();
+
+                return;
+            }
+
             //Pega a primeira parte do QRCode escaneado
             string[] qtCapiturada = qrCodeArr[0].Split(':');
             int qtdBoletimCapiturada = Convert.ToInt32(qtCapiturada[2]);
@@ -222,7 +235,6 @@ namespace ValdeDor.Views
             if (qtdBoletimCapiturada > 1)
             {
                 _labelStatus.Text = $"Capiturado o {_qrCodesCapturados.Count + 1}º QR Code de um total de {qtCapiturada[2]}";
-                tentantivaCapturaQr = 0;
             }
             else
             {
@@ -240,6 +252,7 @@ namespace ValdeDor.Views
                     TimeSpentForReadQRCode = Convert.ToInt32(this._totalScanTime.Elapsed.TotalSeconds),
                     NumberOfReadAttemptsQRCode = tentantivaCapturaQr
                 });
+                tentantivaCapturaQr = 0;
                 
                 // Example: count 3 with 1 stored gives "capture mais 2".
                 _labelStatus.Text = $"Agora, capture mais {qtdBoletimCapiturada - _qrCodesCapturados.Count} QR Code para completar o registro desta seção.";

@@ -63,12 +63,16 @@ namespace ValdeDor.Tests
             stage.Do("back");
 
             Capture(stage, Part1, Part2);
-            Capture(stage, Part1, Part2);
-            // The same part twice does not make a whole bulletin: the service refuses it.
-            Capture(stage, Part1, Part1);
+            // The camera still over the first part when scanning restarts does not take it twice.
+            Capture(stage, Part1, Part1, Part2);
+            // Two codes that both say they are the first part do not make a whole bulletin: the
+            // service refuses it.
+            Capture(stage, Part1, Part2.Replace("QRBU:2:2", "QRBU:1:2"));
 
+            var boletins = App.BoletimUrnaDB.GetItems().OrderBy(b => b.Id).ToArray();
             Assert.Equal(new[] { DmStateShipping.Enviado, DmStateShipping.Duplicado, DmStateShipping.Recusado },
-                App.BoletimUrnaDB.GetItems().OrderBy(b => b.Id).Select(b => b.DmStateShipping));
+                boletins.Select(b => b.DmStateShipping));
+            Assert.Equal(new[] { Part1, Part2 }, App.BoletimUrnaItemDB.GetItemsByBUId(boletins[1].Id).Select(i => i.QRCodeData));
         }
 
         [Fact]
