@@ -217,8 +217,8 @@ namespace ValdeDor.ViewModels
 
         /// <summary>
         /// Sets the filter to empty before the data arrives, so the filter runs over the old
-        /// CandidatosFromServer. On the very first load that list is still null, and the filter leaves
-        /// the list as it is. Any failure is swallowed and the current list is kept.
+        /// CandidatosFromServer. On the very first load that list is still null, and the filter
+        /// leaves the list as it is. Any failure is swallowed and the current list is kept.
         /// </summary>
         public async Task LoadCandidatosAsync()
         {
