@@ -18,22 +18,22 @@ namespace ValdeDor.ViewModels
         /// Keeps the first list that was assigned, the unfiltered city list, so that each filter
         /// searches everything and not the previous result.
         /// </summary>
-        public ObservableCollection<CidadeItemModel> _tensBackup;
+        public ObservableCollection<CidadeItemModel> _itensBackup;
 
-        public ObservableCollection<CidadeItemModel> _tens;
+        public ObservableCollection<CidadeItemModel> _itens;
 
         private string _filtrarText;
 
         public ObservableCollection<CidadeItemModel> Itens
         {
-            get => _tens;
+            get => _itens;
             set
             {
                 // Only the first assignment is kept as the backup; later filtered sets leave it as
                 // it is.
-                if (_tensBackup == null)
-                    _tensBackup = value;
-                _tens = value;
+                if (_itensBackup == null)
+                    _itensBackup = value;
+                _itens = value;
                 OnPropertyChanged();
             }
         }
@@ -90,7 +90,7 @@ namespace ValdeDor.ViewModels
 
                 _filtrarText = value;
                 OnPropertyChanged();
-                FiltrarListViewAsync(); ;
+                FiltrarListViewAsync();
             }
         }
 
@@ -99,9 +99,9 @@ namespace ValdeDor.ViewModels
             // A case-insensitive substring match on either the search name or the display name;
             // empty or no text matches every city. Before the cities have come there is nothing to
             // filter.
-            if (_tensBackup == null)
+            if (_itensBackup == null)
                 return;
-            var itens = _tensBackup.Where((i) => i.NomeBusca.ToLowerInvariant().Contains((_filtrarText ?? string.Empty).ToLowerInvariant()) ||
+            var itens = _itensBackup.Where((i) => i.NomeBusca.ToLowerInvariant().Contains((_filtrarText ?? string.Empty).ToLowerInvariant()) ||
                                                  i.Nome.ToLowerInvariant().Contains((_filtrarText ?? string.Empty).ToLowerInvariant()));
             Itens = new ObservableCollection<CidadeItemModel>(itens.ToArray());
         }
