@@ -194,8 +194,8 @@ namespace ValdeDor.ViewModels
             // Before the first load there is nothing to filter; no filter text counts as empty.
             if (CandidatosFromServer == null)
                 return;
-            var item = _filtrarText?.ToLowerInvariant();
-            if (string.IsNullOrWhiteSpace(item))
+            var texto = _filtrarText?.ToLowerInvariant();
+            if (string.IsNullOrWhiteSpace(texto))
             {
                 // With no filter, the first page of 8 comes back and paging resumes from there.
                 Candidatos = new ObservableCollection<CadintatoItemModel>(CandidatosFromServer.Take(8));
@@ -204,8 +204,8 @@ namespace ValdeDor.ViewModels
             {
                 // Numero is compared without lowering its case, while both names are compared in
                 // lower case.
-                var itens = CandidatosFromServer.Where((i) => i.Numero.Contains(item) || i.NomeBusca.ToLowerInvariant().Contains(item) ||
-                                                       i.Nome.ToLowerInvariant().Contains(item));
+                var itens = CandidatosFromServer.Where((i) => i.Numero.Contains(texto) || i.NomeBusca.ToLowerInvariant().Contains(texto) ||
+                                                       i.Nome.ToLowerInvariant().Contains(texto));
                 Candidatos = new ObservableCollection<CadintatoItemModel>(itens.ToArray());
             }
         }
