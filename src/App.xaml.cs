@@ -122,15 +122,13 @@ namespace ValdeDor
 					}
 				}
 
-				int count = enviados;
-				if (count > 0)
+				if (enviados > 0)
 				{
-					int total = count;
-					String msg = string.Format("Enviado {0} QR Code.", total);
+					String msg = string.Format("Enviado {0} QR Code.", enviados);
 
-					if (total > 1)
+					if (enviados > 1)
 					{
-						msg = string.Format("Enviado {0} QR Codes.", total);
+						msg = string.Format("Enviado {0} QR Codes.", enviados);
 					}
 					Acr.UserDialogs.UserDialogs.Instance.Toast(msg, TimeSpan.FromSeconds(1));
 				}
@@ -236,8 +234,7 @@ namespace ValdeDor
 
 		public async Task<Page> CloseModalPage()
 		{
-			var p = await MainPage.Navigation.PopModalAsync(true);
-			return p;
+			return await MainPage.Navigation.PopModalAsync(true);
 		}
 
 		/// <summary>
