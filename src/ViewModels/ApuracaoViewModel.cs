@@ -69,7 +69,7 @@ namespace ValdeDor.ViewModels
                     return string.Empty;
                 }
 
-                return (string.Format("{0}, {1}", NomeCidade, Uf));
+                return string.Format("{0}, {1}", NomeCidade, Uf);
             }
         }
 
@@ -218,13 +218,11 @@ namespace ValdeDor.ViewModels
 
                 // Mayors are requested 10 at a time and councillors 50, both ordered by votes and
                 // starting at 0.
-                var result = await _apuracaoService.ObterApuracaoAsync(page, parent, idCidade, TipoCagoPage.Prefeito,
+                var prefeito = await _apuracaoService.ObterApuracaoAsync(page, parent, idCidade, TipoCagoPage.Prefeito,
                     TipoOrdemPage.Voto, 0, 10).WithTimeout(TimeSpan.FromSeconds(40));
-                var prefeito = result;
 
-                result = await _apuracaoService.ObterApuracaoAsync(page, parent, idCidade, TipoCagoPage.Vereador,
+                var vereador = await _apuracaoService.ObterApuracaoAsync(page, parent, idCidade, TipoCagoPage.Vereador,
                     TipoOrdemPage.Voto, 0, 50).WithTimeout(TimeSpan.FromSeconds(40));
-                var vereador = result;
 
                 Prefeito.UrnasApuradas = prefeito.UrnasApuradas;
                 Prefeito.CandidatosFromServer = prefeito.Candidatos;
