@@ -56,8 +56,8 @@ namespace ValdeDor.Services
                     Image = ImageSource.FromUri(new Uri("https://candidatephotos.example/candidatos/2016/" + i.Foto)),
                     Numero = i.Numero,
                     Partido = i.SiglaPartido,
-                    Porcento = Convert.ToDecimal((double)i.Porcento.Value),
-                    Votos = (decimal)i.TotalVoltos.Value,
+                    Porcento = Convert.ToDecimal(i.Porcento.Value),
+                    Votos = i.TotalVoltos.Value,
                     NomeBusca = i.NomeBusca
                 }).ToArray()
             };
@@ -206,14 +206,12 @@ namespace ValdeDor.Services
         /// </summary>
         public async Task<bool> VerificarAtualizacaoPorCargoAsync(int idCidade, string hash, TipoCagoPage tipoCargo)
         {
-            var resut = await _servico.NovidadeAsync(new NovidadeModel()
+            return await _servico.NovidadeAsync(new NovidadeModel()
             {
                 IdCidade = idCidade,
                 Hash = hash,
                 TipoCargo = (int)tipoCargo
             });
-
-            return resut;
         }
 
         public async Task<bool> VerificarAtualizacaoParcialAsync(int idCidade, string hash)
