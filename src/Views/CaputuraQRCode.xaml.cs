@@ -170,7 +170,7 @@ namespace ValdeDor.Views
 
             // A report code is split into space-separated "tag:value" fields; fewer than three
             // fields counts as a failed read.
-            string[] qrCodeArr = result.Text.Split(' ').ToArray();
+            string[] qrCodeArr = result.Text.Split(' ');
 
             if (qrCodeArr.Length < 3)
             {
