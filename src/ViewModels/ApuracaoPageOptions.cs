@@ -11,8 +11,8 @@ using Acr.UserDialogs;
 namespace ValdeDor.ViewModels
 {
     /// <summary>
-    /// Menu labels. They are probably compared with the text the action sheet returns, so changing
-    /// one changes what the handlers match.
+    /// Menu labels of the results pages' action sheet; the handlers compare the text it returns
+    /// with them.
     /// </summary>
     public static class ActionSheetMenuApuracao
     {

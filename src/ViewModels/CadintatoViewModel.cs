@@ -151,17 +151,17 @@ namespace ValdeDor.ViewModels
         public async Task AbrirModalPopupMenuAsync()
         {
 
-            var action = await _parent.DisplayActionSheet("O que deseja fazer?", "Cancelar", null,
-                "Selecionar Cidade", "Ordenar por nome", "Ordenar por votos");
+            var action = await _parent.DisplayActionSheet("O que deseja fazer?", ActionSheetMenuApuracao.CANCELAR, null,
+                ActionSheetMenuApuracao.SELECIONAR_CIDADE, ActionSheetMenuApuracao.ORDENAR_POR_NOME, ActionSheetMenuApuracao.ORDENAR_POR_VOTO);
             switch (action)
             {
-                case "Ordenar por nome":
+                case ActionSheetMenuApuracao.ORDENAR_POR_NOME:
                     await OrdenarApuracaoAsync(TipoOrdemPage.Nome);
                     break;
-                case "Ordenar por votos":
+                case ActionSheetMenuApuracao.ORDENAR_POR_VOTO:
                     await OrdenarApuracaoAsync(TipoOrdemPage.Voto);
                     break;
-                case "Selecionar Cidade":
+                case ActionSheetMenuApuracao.SELECIONAR_CIDADE:
 
                     await _page.NavigateToPage(new EscolherEstado(_page, _parent));
                     break;

@@ -90,14 +90,14 @@ namespace ValdeDor.ViewModels
         public ICommand ModalPopupMenu => new CommandHandler(async () => await AbrirModalPopupMenuAsync(), true);
         public async Task AbrirModalPopupMenuAsync()
         {
-            var action = await _parent.DisplayActionSheet("O que deseja fazer?", "Cancelar", null, "Selecionar Cidade");
+            var action = await _parent.DisplayActionSheet("O que deseja fazer?", ActionSheetMenuApuracao.CANCELAR, null, ActionSheetMenuApuracao.SELECIONAR_CIDADE);
             // Tapping Cancelar and dismissing the sheet both end without navigating; only the
             // exact button text opens the picker.
             switch (action)
             {
-                case "Cancelar":
+                case ActionSheetMenuApuracao.CANCELAR:
                     break;
-                case "Selecionar Cidade":
+                case ActionSheetMenuApuracao.SELECIONAR_CIDADE:
                     await _page.NavigateToPage(new EscolherEstado(_page, _parent));
                     break;
             }
