@@ -31,14 +31,13 @@ namespace ValdeDor.SQLite
         }
 
         /// <summary>
-        /// Returns reports whose shipping state equals 4, which this query treats as pending to
-        /// send.
+        /// Returns the reports still pending to send.
         /// </summary>
         public IEnumerable<BoletimUrna> GetItemsPenddingSend()
         {
             lock (locker)
             {
-                return database.Query<BoletimUrna>(@"SELECT * FROM [BoletimUrna] WHERE [DmStateShipping] = ?", 4);
+                return database.Query<BoletimUrna>(@"SELECT * FROM [BoletimUrna] WHERE [DmStateShipping] = ?", (int)DmStateShipping.Pendente);
             }
         }
 
